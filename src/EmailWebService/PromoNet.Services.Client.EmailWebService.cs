@@ -145,6 +145,9 @@ namespace PromoNet.Services.Client.EmailWebService {
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.3053")]
+    public delegate void QueueEmailCompletedEventHandler(object sender, QueueEmailCompletedEventArgs e);
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.3053")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class QueueEmailCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
