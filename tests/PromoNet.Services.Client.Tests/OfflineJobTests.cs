@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Web;
@@ -67,6 +68,13 @@ namespace PromoNet.Services.Client.Tests
             Assert.Equal(1, repeated.ExtraFields.Count);
             Assert.Equal("S,M", repeated.ExtraFields["Size"]);
             Assert.Equal("a@b.c", repeated.Email);
+        }
+
+        [Fact]
+        public void SqlDateBoundsIgnoreTheDateTheyAreCalledOn()
+        {
+            Assert.Equal(new DateTime(1753, 1, 1), DateTime.Now.SqlMinValue());
+            Assert.Equal(new DateTime(9999, 12, 31, 23, 59, 59), default(DateTime).SqlMaxValue());
         }
 
         private static EntryDto RoundTrip(EntryDto entry)
