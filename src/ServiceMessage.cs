@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -156,8 +157,8 @@ namespace PromoNet.Services.Client
     /// </summary>
     internal static class Singleton<T> where T : class
     {
-        private static readonly System.Lazy<T> instance =
-            new System.Lazy<T>(() => (T)System.Activator.CreateInstance(typeof(T), true));
+        private static readonly Lazy<T> instance =
+            new Lazy<T>(() => (T)Activator.CreateInstance(typeof(T), true));
 
         public static T Instance
         {
