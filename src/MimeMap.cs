@@ -29,7 +29,7 @@ namespace PromoNet.Services.Client
         {
             // Entries are applied in order and a later call for the same extension replaces an
             // earlier one. "cdf" is set twice, so it ends as application/x-netcdf.
-            MimeMappings = new Dictionary<string, string>();
+            MimeMappings = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
             SetMimeType("application/x-chm", "chm");
             SetMimeType("application/envoy", "evy");
             SetMimeType("application/fractals", "fif");
@@ -239,7 +239,7 @@ namespace PromoNet.Services.Client
             //Trim the '.' from the extension string, if it exists at
             //the beginning
             if (extension.Contains("."))
-                extension = Path.GetExtension(extension).Substring(1);
+                extension = Path.GetExtension(extension).TrimStart('.');
             
             // An unknown extension returns null rather than a default type; callers must handle
             // null.

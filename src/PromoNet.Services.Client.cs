@@ -56,8 +56,8 @@ namespace PromoNet.Services.Client {
             set {
                 // An existing key is overwritten rather than passed to Add, because Add on an
                 // existing key appends, and the getter would then return "old,new". The membership
-                // test walks Keys with default ordinal string equality.
-                if (Keys.Contains(key))
+                // test walks Keys ignoring case, as the inner collection does.
+                if (Keys.Contains(key, StringComparer.InvariantCultureIgnoreCase))
                     Collection[key] = value;
                 else Collection.Add(key, value);
             }
@@ -108,8 +108,9 @@ namespace PromoNet.Services.Client {
             // Clearing first keeps a reused instance from merging old pairs with the ones being
             // read.
             this.Collection.Clear();
-            // A self-closing wrapper carries no pairs, so the collection stays empty.
-            if (reader.IsEmptyElement) return;
+            // A self-closing wrapper carries no pairs, so the collection stays empty; reading past
+            // it lets the enclosing serializer resume at the next sibling element.
+            if (reader.IsEmptyElement) { reader.Read(); return; }
             string key = string.Empty;
             // The first Read steps past the wrapper's start tag. The loop stops at the first end
             // tag or at the end of input. This only works because WriteXml emits each pair as a

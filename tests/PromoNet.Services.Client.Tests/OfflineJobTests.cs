@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Web;
+using System.Xml;
 using System.Xml.Serialization;
 using PromoNet.Services.Client;
 using Xunit;
@@ -68,6 +69,14 @@ namespace PromoNet.Services.Client.Tests
             Assert.Equal(1, repeated.ExtraFields.Count);
             Assert.Equal("S,M", repeated.ExtraFields["Size"]);
             Assert.Equal("a@b.c", repeated.Email);
+
+            var reader = XmlReader.Create(new StringReader(
+                "<Pairs><Empty/><Full><key-value-pair name=\"Size\" value=\"S\"/></Full></Pairs>"));
+            reader.ReadStartElement("Pairs");
+            new SerializableNameValueCollection().ReadXml(reader);
+            var next = new SerializableNameValueCollection();
+            next.ReadXml(reader);
+            Assert.Equal("S", next["Size"]);
         }
 
         [Fact]
