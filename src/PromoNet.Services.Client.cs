@@ -211,7 +211,7 @@ namespace PromoNet.Services.Client {
         /// </summary>
         /// <param name="element"></param>
         public void Add(OverrideElement element) {
-            this.BaseAdd((ConfigurationElement)element);
+            this.BaseAdd(element);
         }
         public void Clear() {
             this.BaseClear();
