@@ -64,10 +64,9 @@ namespace PromoNet.Services.Client
 
         internal static PromoMetricResponse CreateFromMessage(string serializedResponse)
         {
-            PromoMetricResponse r = ServiceMessageSerializer.Instance.Deserialize<PromoMetricResponse>(serializedResponse);
             // Rewraps the deserialized object through the clone constructor, so the caller gets a
             // fresh instance built by that path.
-            return new PromoMetricResponse(r);
+            return new PromoMetricResponse(ServiceMessageSerializer.Instance.Deserialize<PromoMetricResponse>(serializedResponse));
         }
         #endregion
 
