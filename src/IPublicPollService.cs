@@ -1,10 +1,4 @@
 using System.ServiceModel;
-using System.ServiceModel.Description;
-using System.Web.Services;
-using System.Web.Services.Description;
-using System.Web.Services.Protocols;
-using System.Web.Services.Configuration;
-using System.Xml.Serialization;
 
 namespace PromoNet.Services.Client
 {
